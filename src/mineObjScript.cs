@@ -1,0 +1,36 @@
+using UnityEngine;
+using Photon.Pun;
+
+public class mineObjScript : MonoBehaviourPun
+{
+    public GameObject owner;
+    public GameObject exploEffect;
+    public float speed;
+    public float explosionSize;
+    public int damage;
+    public Rigidbody rb;
+
+    public void Start()
+    {
+        // One impulse along forward at spawn, scaled by that frame's deltaTime.
+        rb.AddForce(transform.forward * speed * Time.deltaTime, ForceMode.Impulse);
+    }
+
+    public void OnTriggerEnter(Collider other)
+    {
+        if (other.transform.tag == "Player")
+        {
+            // Any Player-tagged trigger contact makes every client run explode.
+            photonView.RPC("explode", RpcTarget.All);
+        }
+    }
+
+    [PunRPC]
+    public void explode()
+    {
+        PhotonNetwork.Instantiate(exploEffect.name, transform.position, Quaternion.identity, 0);
+        Collider[] hits = Physics.OverlapSphere(transform.position, explosionSize);
+
+        Destroy(gameObject);
+    }
+}
