@@ -37,8 +37,8 @@ public class subLevelPostGame : MonoBehaviour
         levelText.text = statTracker.level.ToString();
         subLevelText.text = addedLvl.ToString();
         
-        // Fills one point per frame until addedLvl passes the stored sublevel.
-        if(sublevelBarActive == true && addedLvl <= statTracker.sublevel)
+        // Fills one point per frame until the bar shows the stored sublevel.
+        if(sublevelBarActive == true && subLevelBar.value < statTracker.sublevel)
         {
             subLevelBar.value = subLevelBar.value + 1;
             addedLvl = addedLvl + 1;
@@ -48,7 +48,7 @@ public class subLevelPostGame : MonoBehaviour
         // bar restarts at 0.
         if(subLevelBar.value >= subLevelBar.maxValue)
         {
-            statTracker.sublevel = statTracker.sublevel - addedLvl;
+            statTracker.sublevel = statTracker.sublevel - subLevelBar.value;
             addedLvl = 0;
 
             statTracker.level += 1;
