@@ -60,9 +60,9 @@ public class GameTests
     public void ExplosionHurtsTanksAndTurretsWithinItsSizeAndATurretAtZeroHPDies()
     {
         own.transform.position = new Vector3(0, 0, 3);
-        turretBrain brain = PhotonNetwork.Instantiate("turret", new Vector3(0, 0, 5), default).GetComponent<turretBrain>();
+        turretBrain brain = PhotonNetwork.Instantiate("turret", new Vector3(0, 0, 5), Quaternion.identity).GetComponent<turretBrain>();
         brain.HP = 30;
-        PhotonNetwork.Instantiate("explosion", new Vector3(0, 0, 5.95f), default);
+        PhotonNetwork.Instantiate("explosion", new Vector3(0, 0, 5.95f), Quaternion.identity);
         Engine.Frame();
         Engine.Frame();
         Assert.Equal((70, 100, false), (own.HP, enemy.HP, Engine.objects.Contains(brain.gameObject)));
