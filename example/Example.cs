@@ -1,14 +1,13 @@
 // Plays Unity's part: builds scenes and prefabs, runs frames, presses keys, reports contacts, prints results.
 using System;
 using System.Linq;
+using System.Numerics;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using Photon.Pun;
 using Photon.Chat.Demo;
 using Object = UnityEngine.Object;
-using Vector3 = System.Numerics.Vector3;
-using Quaternion = System.Numerics.Quaternion;
 
 public static class Example
 {

@@ -18,9 +18,9 @@ public class mineObjScript : MonoBehaviourPun
 
     public void OnTriggerEnter(Collider other)
     {
-        if (other.transform.tag == "Player")
+        if (other.transform.tag == "Player" && photonView.IsMine)
         {
-            // Any Player-tagged trigger contact makes every client run explode.
+            // A Player-tagged contact on the owner's client makes every client run explode.
             photonView.RPC("explode", RpcTarget.All);
         }
     }
@@ -28,7 +28,10 @@ public class mineObjScript : MonoBehaviourPun
     [PunRPC]
     public void explode()
     {
-        PhotonNetwork.Instantiate(exploEffect.name, transform.position, Quaternion.identity, 0);
+        if (photonView.IsMine)
+        {
+            PhotonNetwork.Instantiate(exploEffect.name, transform.position, Quaternion.identity, 0);
+        }
         Collider[] hits = Physics.OverlapSphere(transform.position, explosionSize);
 
         Destroy(gameObject);

@@ -57,10 +57,10 @@ public class turretBrain : MonoBehaviourPun
         {
 
             // With no target, every Player-tagged object except the owner is checked by a ray from
-            // visibilityPoint; a hit whose root is a Player becomes the target.
+            // visibilityPoint; the first hit on a non-owner Player root becomes the target.
             if (targ == null)
             {
-                for (int i = 0; i < GameObject.FindGameObjectsWithTag("Player").Length; i++)
+                for (int i = 0; targ == null && i < GameObject.FindGameObjectsWithTag("Player").Length; i++)
                 {
                     Debug.Log("Checking");
                     if (GameObject.FindGameObjectsWithTag("Player")[i] == owner)
@@ -77,7 +77,7 @@ public class turretBrain : MonoBehaviourPun
                         if (Physics.Raycast(visibilityPoint.position, visibilityPoint.transform.forward, out hit))
                         {
                             Debug.Log(hit.transform.name);
-                            if (hit.transform.root.tag == "Player")
+                            if (hit.transform.root.tag == "Player" && hit.transform.root.gameObject != owner)
                             {
                                 targ = hit.transform.root.gameObject;
 
@@ -85,7 +85,7 @@ public class turretBrain : MonoBehaviourPun
                             else
                             {
                                 targ = null;
-                                turretPivot.transform.LookAt(transform.forward);
+                                turretPivot.transform.LookAt(transform.position + transform.forward);
                             }
 
                         }
@@ -100,14 +100,14 @@ public class turretBrain : MonoBehaviourPun
 
             if (targ != null)
             {
-                // Line of sight is checked again each frame; a hit on a non-Player root drops the
-                // target and resets the pivot.
+                // Line of sight is checked again each frame; a hit on the owner or a non-Player root
+                // drops the target and resets the pivot.
                 turretPivot.transform.LookAt(targ.transform);
 
                 RaycastHit hit;
                 if (Physics.Raycast(visibilityPoint.position, visibilityPoint.transform.forward, out hit))
                 {
-                    if (hit.transform.root.tag != "Player")
+                    if (hit.transform.root.tag != "Player" || hit.transform.root.gameObject == owner)
                     {
                         targ = null;
                         turretPivot.transform.rotation = Quaternion.Euler(0, 0, 0);

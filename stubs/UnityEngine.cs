@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: one scene driven a frame a call, sphere colliders, PlayerPrefs in a file.
-global using Vector3 = System.Numerics.Vector3;
-global using Quaternion = System.Numerics.Quaternion;
+global using System.Numerics;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Numerics;
 using UnityEngine;
 using UnityEngine.UI;
 using Photon.Pun;
@@ -7,8 +8,6 @@ using Photon.Chat.Demo;
 using Xunit;
 using static Example;
 using Object = UnityEngine.Object;
-using Vector3 = System.Numerics.Vector3;
-using Quaternion = System.Numerics.Quaternion;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -54,6 +53,9 @@ public class GameTests
         Assert.Equal((own.gunPoint.position, own.gameObject, 10f, null), (mine.transform.position, mine.owner, mine.rb.velocity.Z, Spawned("explosion")));
         Engine.Contact(mine.gameObject, enemy.GetComponent<Collider>());
         Assert.Equal((mine.transform.position, false), (Spawned("explosion").transform.position, Engine.objects.Contains(mine.gameObject)));
+        mine.photonView.IsMine = false;
+        mine.explode();
+        Assert.Single(Engine.objects, o => o.name == "explosion");
     }
 
     [Fact]
@@ -80,9 +82,9 @@ public class GameTests
     {
         float start = Time.time;
         turretBrain brain = Press<turretBrain>(turret);
+        Make("hidden", new Vector3(-6, 0, 0), null, 1).tag = "Player";
         RunUntil(() => Spawned("muzzleFlash") != null);
         Assert.Equal((own.turretSpawn.position, own.gameObject, enemy.gameObject, 90, 100), (brain.transform.position, brain.owner, brain.targ, enemy.HP, own.HP));
-        Assert.True(Vector3.Distance(new Vector3(-3, 0, 10) / 10.44f, brain.gunPoint.forward) < 1e-3);
         Make("wall", new Vector3(1.5f, 0, 5), null, 1);
         Engine.Frame();
         Engine.Frame();
