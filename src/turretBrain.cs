@@ -72,9 +72,9 @@ public class turretBrain : MonoBehaviourPun
                     if (GameObject.FindGameObjectsWithTag("Player")[i] != owner)
                     {
                         Debug.Log("Raycasting");
-                        visibilityPoint.transform.LookAt(GameObject.FindGameObjectsWithTag("Player")[i].transform);
+                        visibilityPoint.LookAt(GameObject.FindGameObjectsWithTag("Player")[i].transform);
                         RaycastHit hit;
-                        if (Physics.Raycast(visibilityPoint.position, visibilityPoint.transform.forward, out hit))
+                        if (Physics.Raycast(visibilityPoint.position, visibilityPoint.forward, out hit))
                         {
                             Debug.Log(hit.transform.name);
                             if (hit.transform.root.tag == "Player" && hit.transform.root.gameObject != owner)
@@ -105,12 +105,12 @@ public class turretBrain : MonoBehaviourPun
                 turretPivot.transform.LookAt(targ.transform);
 
                 RaycastHit hit;
-                if (Physics.Raycast(visibilityPoint.position, visibilityPoint.transform.forward, out hit))
+                if (Physics.Raycast(visibilityPoint.position, visibilityPoint.forward, out hit))
                 {
                     if (hit.transform.root.tag != "Player" || hit.transform.root.gameObject == owner)
                     {
                         targ = null;
-                        turretPivot.transform.rotation = Quaternion.Euler(0, 0, 0);
+                        turretPivot.transform.rotation = Quaternion.identity;
                     }
                 }
             }
@@ -146,7 +146,7 @@ public class turretBrain : MonoBehaviourPun
         _fireRate = fireRate;
         RaycastHit hit;
         // Each client raycasts from its own gunPoint and takes the damage off locally.
-        if (Physics.Raycast(gunPoint.position, gunPoint.transform.forward, out hit))
+        if (Physics.Raycast(gunPoint.position, gunPoint.forward, out hit))
         {
             Debug.Log(hit.transform.name);
             if (hit.transform.root.tag == "Player")
