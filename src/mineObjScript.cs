@@ -32,7 +32,6 @@ public class mineObjScript : MonoBehaviourPun
         {
             PhotonNetwork.Instantiate(exploEffect.name, transform.position, Quaternion.identity, 0);
         }
-        Collider[] hits = Physics.OverlapSphere(transform.position, explosionSize);
 
         Destroy(gameObject);
     }

@@ -7,7 +7,6 @@ public class shieldBubbleScript : Ability
     public override void Activate(GameObject parent)
     {
         // Network-spawned at the gun point; no owner is recorded on it.
-        GameObject g = Photon.Pun.PhotonNetwork.Instantiate(shield.name, parent.GetComponent<Tonkmovement>().gunPoint.position, parent.GetComponent<Tonkmovement>().gunPoint.rotation, 0);
-
+        Photon.Pun.PhotonNetwork.Instantiate(shield.name, parent.GetComponent<Tonkmovement>().gunPoint.position, parent.GetComponent<Tonkmovement>().gunPoint.rotation, 0);
     }
 }
