@@ -9,12 +9,12 @@ public class jumppadScript : MonoBehaviour
         {
             // Only Player-tagged colliders with a Tonkmovement on the same object are launched;
             // others are ignored.
-            other.transform.TryGetComponent<Tonkmovement>(out Tonkmovement other1);
-            if (other1 == null)
+            other.transform.TryGetComponent<Tonkmovement>(out Tonkmovement tank);
+            if (tank == null)
             {
                 return;
             }
-            other1.UseJumpPad(jumpStrength);
+            tank.UseJumpPad(jumpStrength);
         }
     }
 }
